@@ -59,27 +59,27 @@ namespace ZensaTec.Views
             MemoryStream stream = null;
             // This cast assumes an earlier step stored the store type; if the key is missing, the
             // dictionary lookup throws.
-            CalviNix.StoreType type = (CalviNix.StoreType)CTPApp._wizardController.StateData[CTPWizardDataKeys.KNRSourceStoreTypeKey];
+            CTPEngine.StoreType type = (CTPEngine.StoreType)CTPApp._wizardController.StateData[CTPWizardDataKeys.KNRSourceStoreTypeKey];
             switch (type)
             {
-                case CalviNix.StoreType.kKNRAppleMailDB:
+                case CTPEngine.StoreType.kAppleMailDBStore:
                     stream = new MemoryStream(Encoding.Default.GetBytes(CommonResources.AppleMailDBHint));
                     break;
 
-                case CalviNix.StoreType.kKNRAppleArchive:
+                case CTPEngine.StoreType.kAppleMailArchiveStore:
                     stream = new MemoryStream(Encoding.Default.GetBytes(CommonResources.AppleArchiveHint));
                     break;
 
-                case CalviNix.StoreType.kKNREntourageArchive:
+                case CTPEngine.StoreType.kMSEArchiveStore:
                     stream = new MemoryStream(Encoding.Default.GetBytes(CommonResources.EntourageArchiveHint));
                     break;
 
-                case CalviNix.StoreType.kKNRThunderBirdDB:
+                case CTPEngine.StoreType.kThunderbirdStore:
                     stream = new MemoryStream(Encoding.Default.GetBytes(CommonResources.ThunderbirdDBHint));
                     _autoLocateTB.Visibility = Visibility.Visible;
                     break;
 
-                case CalviNix.StoreType.kKNREMLFolder:
+                case CTPEngine.StoreType.kEMLAssetStore:
                     stream = new MemoryStream(Encoding.Default.GetBytes(CommonResources.EMLHint));
                     break;
 

@@ -175,7 +175,7 @@ namespace ZensaTec.Views
             else
             {
                 // Exit code 0 ends the whole application, not just the wizard.
-                App.Current.Shutdown(0);
+                CTPApp.Current.Shutdown(0);
             }
         }
         #endregion UI Event Handlers
