@@ -146,6 +146,10 @@ namespace ZensaTec.Views
             // survey is shown.
             Microsoft.Win32.RegistryKey mppSurveyKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\KNR-evneLin", true);
             String lastFeedback = mppSurveyKey != null ? mppSurveyKey.GetValue("mpp-fh", null) as string : null;
+            if (mppSurveyKey != null)
+            {
+                mppSurveyKey.Close();
+            }
             if (lastFeedback != null)
             {
                 try
