@@ -45,7 +45,7 @@ namespace ZensaTec.Views
             // the indexer throw. A value of the wrong type becomes null through "as".
             Dictionary<String, object> stateData = CTPApp._wizardController.StateData;
 
-            _summaryTextBlock.Text = stateData[CTPWizardDataKeys.KNRBriefReportKey] as String;
+            _summaryTextBox.Text = stateData[CTPWizardDataKeys.KNRBriefReportKey] as String;
             _pstOutputPath = stateData[CTPWizardDataKeys.KNRTargetStoreDiskPath] as String;
             _detailedReportOutputPath = stateData[CTPWizardDataKeys.KNRLogReportPathKey] as String;
 
@@ -73,7 +73,7 @@ namespace ZensaTec.Views
                     break;
             }
 
-            _summaryTextBlock.ScrollToHome();
+            _summaryTextBox.ScrollToHome();
         }
 
         /// <summary>
