@@ -30,8 +30,8 @@ namespace ZensaTec.Views
         private void Link_Button_Click(object sender, RoutedEventArgs e)
         {
             // The Tag values set in the XAML pick the action; a tag matching no case does nothing.
-            string Tag = (sender as Button).Tag.ToString();
-            switch (Tag)
+            string tag = (sender as Button).Tag.ToString();
+            switch (tag)
             {
                 case "Feedback":
                     // The target view is stored in StateData before SetNextState, so the forward
